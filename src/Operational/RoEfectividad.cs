@@ -1,0 +1,9 @@
+namespace Peltafen.Compliance.RoModule.Operational
+{
+    public enum RoEfectividad
+    {
+        Pendiente,
+        Efectivo,
+        NoEfectivo
+    }
+}

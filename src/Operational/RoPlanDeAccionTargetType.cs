@@ -1,0 +1,8 @@
+namespace Peltafen.Compliance.RoModule.Operational
+{
+    public enum RoPlanDeAccionTargetType
+    {
+        ControlEjecucion,
+        RiskMapEvaluation
+    }
+}

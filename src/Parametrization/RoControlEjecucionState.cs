@@ -1,0 +1,9 @@
+namespace Peltafen.Compliance.RoModule.Parametrization
+{
+    public enum RoControlEjecucionState
+    {
+        Planificado,
+        EnEjecucion,
+        Ejecutado
+    }
+}

@@ -1,0 +1,8 @@
+namespace Peltafen.Compliance.RoModule.Parametrization
+{
+    public enum RoRiskMapNodeState
+    {
+        Activo,
+        Inactivo
+    }
+}

@@ -1,0 +1,9 @@
+namespace Peltafen.Compliance.RoModule.Parametrization
+{
+    public enum RoRiskMapNodeTendency
+    {
+        Sube,
+        Baja,
+        Estable
+    }
+}

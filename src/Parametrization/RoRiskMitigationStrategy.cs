@@ -1,0 +1,10 @@
+namespace Peltafen.Compliance.RoModule.Parametrization
+{
+    public enum RoRiskMitigationStrategy
+    {
+        Aceptar,
+        Mitigar,
+        Transferir,
+        Evitar
+    }
+}
