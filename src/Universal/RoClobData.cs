@@ -1,3 +1,4 @@
+using System;
 using Abp.Domain.Entities;
 using Microsoft.EntityFrameworkCore;
 using System.ComponentModel.DataAnnotations;
@@ -20,6 +21,12 @@ namespace Peltafen.Compliance.RoModule.Universal
                 TenantId = tenantId,
                 Data = data
             };
+        }
+
+        // 32 single-byte characters, so the key fits the varchar(50) ids that point at it.
+        private static string CreateId()
+        {
+            return Guid.NewGuid().ToString("N");
         }
 
         [Required]
