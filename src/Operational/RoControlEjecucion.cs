@@ -77,6 +77,7 @@ namespace Peltafen.Compliance.RoModule.Operational
         [MaxLength(50)]
         public string CreatePlanDeAccionDataId { get; set; }
 
+        [ForeignKey(nameof(RoControlEjecucionSystemLog.ControlEjecucionId))]
         public ICollection<RoControlEjecucionSystemLog> SystemLogs { get; set; }
 
         // Relationships

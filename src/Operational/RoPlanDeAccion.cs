@@ -100,6 +100,7 @@ namespace Peltafen.Compliance.RoModule.Operational
 
         public User VerificationUser { get; set; }
 
+        [ForeignKey(nameof(RoPlanDeAccionSystemLog.PlanDeAccionId))]
         public ICollection<RoPlanDeAccionSystemLog> SystemLogs { get; set; }
 
         #endregion

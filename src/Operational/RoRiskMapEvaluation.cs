@@ -133,6 +133,7 @@ namespace Peltafen.Compliance.RoModule.Operational
 
         public RoClobData DetalleRiesgoPorNoSegregacion { get; set; }
 
+        [ForeignKey(nameof(RoRiskMapEvaluationSystemLog.EvaluationId))]
         public ICollection<RoRiskMapEvaluationSystemLog> SystemLogs { get; set; }
 
 

@@ -59,6 +59,7 @@ namespace Peltafen.Compliance.RoModule.Parametrization
         /// Links go through RoRelationControlRisk rows; AssociatedRiskCount is a separate field and
         /// is not derived from this collection here.
         /// </summary>
+        [ForeignKey(nameof(RoRelationControlRisk.ControlId))]
         public ICollection<RoRelationControlRisk> RelatedRisks { get; set; }
     }
 }

@@ -48,6 +48,7 @@ namespace Peltafen.Compliance.RoModule.Parametrization
 
         public OrganizationUnit ResponsibleOU { get; set; }
 
+        [ForeignKey(nameof(RoRiskMapNodeTypification.RiskNodeId))]
         public ICollection<RoRiskMapNodeTypification> Typifications { get; set; }
 
         public string Notes { get; set; }
